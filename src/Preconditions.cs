@@ -8,7 +8,7 @@ namespace LeagueBotDiscord
 {
 	public class RequireBotAuthorAttribute : PreconditionAttribute
 	{
-		public override Task<PreconditionResult> CheckPermissions(ICommandContext context, CommandInfo command, IServiceProvider services)
+		public override Task<PreconditionResult> CheckPermissionsAsync(ICommandContext context, CommandInfo command, IServiceProvider services)
 		{
 			// Compares the user's full name string with the configured author, so it must match
 			// exactly.
@@ -20,7 +20,7 @@ namespace LeagueBotDiscord
 
 	public class RequireTeamExistAttribute : PreconditionAttribute
 	{
-		public override Task<PreconditionResult> CheckPermissions(ICommandContext context, CommandInfo command, IServiceProvider services)
+		public override Task<PreconditionResult> CheckPermissionsAsync(ICommandContext context, CommandInfo command, IServiceProvider services)
 		{
 			// FindOrCreate adds and stores a new user record just by running this check.
 			if (User.FindOrCreate(context.User).team == null)
@@ -31,7 +31,7 @@ namespace LeagueBotDiscord
 
 	public class RequireTeamOwnerAttribute : PreconditionAttribute
 	{
-		public override Task<PreconditionResult> CheckPermissions(ICommandContext context, CommandInfo command, IServiceProvider services)
+		public override Task<PreconditionResult> CheckPermissionsAsync(ICommandContext context, CommandInfo command, IServiceProvider services)
 		{
 			var user = User.FindOrCreate(context.User);
 			if (user.team == null)

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Reflection;
 using LiteDB;
 using System.Net.Http;
+using Discord.Net.Rest;
 
 namespace LeagueBotDiscord
 {
@@ -21,7 +22,7 @@ namespace LeagueBotDiscord
 
 		public async Task MainAsync()
         {
-			client = new DiscordSocketClient();
+			client = new DiscordSocketClient(new DiscordSocketConfig { GatewayIntents = GatewayIntents.AllUnprivileged | GatewayIntents.MessageContent, RestClientProvider = url => DefaultRestClientProvider.Instance(Config.FindString("ApiUrl")) });
 			// The static property lets UtilityModule reach the registered commands to list their
 			// summaries.
 			commands = new CommandService();
@@ -50,7 +51,7 @@ namespace LeagueBotDiscord
 		public async Task InstallCommands()
 		{
 			client.MessageReceived += HandleCommand;
-			await commands.AddModulesAsync(Assembly.GetEntryAssembly());
+			await commands.AddModulesAsync(Assembly.GetEntryAssembly(), service);
 		}
 
 		public async Task HandleCommand(SocketMessage messageParam)

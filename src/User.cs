@@ -74,7 +74,7 @@ namespace LeagueBotDiscord
 				db.GetCollection<User>(Config.FindString("UserCol")).Insert(this);
 			}
 		}
-		private void SaveToCol(ref LiteCollection<User> col)
+		private void SaveToCol(ref ILiteCollection<User> col)
 		{
 			// Update returns false when there is no document with this id, so the user is inserted
 			// and takes the new id.
