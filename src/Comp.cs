@@ -48,7 +48,7 @@ namespace LeagueBotDiscord
         /// name and desc are required positional arguments. Each omitted role defaults to "" and
         /// becomes an empty slot.
         /// </summary>
-        [Command("create"), Summary("team comp create [top] [jg] [mid] [bot] [sup] | Creates a composition for youre team")]
+        [Command("create"), Summary("team comp create [name] [desc] [top] [jg] [mid] [bot] [sup] | Creates a composition for youre team")]
         public async Task Create(string name, string desc, string top = "",string jg = "", string mid = "", string bot = "", string sup = "")
         {
             var user = User.FindOrCreate(Context.User);

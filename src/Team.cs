@@ -27,9 +27,8 @@ namespace LeagueBotDiscord
 			string message = "";
 			foreach (var user in players)
 			{
-				// Players are fetched from the database, not from the in-memory users list, so the
-				// team is cleared on that copy.
-				var listuser = User.Find(user);
+				// Players are taken from the in-memory users list, which is what the bot reads and saves.
+				var listuser = User.users.Find(cached => cached.id == user);
 				listuser.team = null;
 				message += $"<@{listuser.userId}> ";
 			}

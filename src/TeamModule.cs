@@ -47,9 +47,9 @@ namespace LeagueBotDiscord
 		[Command("Disband"), Alias("Destroy", "Delete", "Del"), Summary("team disband | Disbands a team if you are the owner"), RequireTeamOwner]
 		public async Task Disband()
 		{
-			// This adds to the list directly, so repeated disband requests leave several entries
-			// for the same user; AddConfirm is the method that replaces an earlier one.
-			confirmCall.Add(new Tuple<ConfirmEvent, ulong>(DisbandConfirmed, Context.User.Id));
+			// AddConfirm replaces an earlier pending action of the same user, so a repeated
+			// disband request leaves one entry.
+			AddConfirm(new Tuple<ConfirmEvent, ulong>(DisbandConfirmed, Context.User.Id));
 			await ReplyAsync($"If you are sure about this do {Config.FindString("Prefix")} team confirm if you reget do {Config.FindString("Prefix")} team decline");
 		}
 
@@ -135,7 +135,7 @@ namespace LeagueBotDiscord
 		[Command("Decline"), Summary("decline | decline a pending action")]
 		public async Task Decline()
 		{
-			// Removes only the first pending action of this user, even though the reply says all.
+			// AddConfirm keeps at most one pending action per user, so removing the first removes all.
 			for(int i = 0; i < confirmCall.Count; i++)
 			{
 				if (confirmCall[i].Item2 == Context.User.Id)
@@ -152,13 +152,14 @@ namespace LeagueBotDiscord
 		[Command("Confirm"), Summary("confirm | confirm a pending action")]
 		public async Task Confirm()
 		{
-			// Runs the first pending action of this user but leaves it in the list, so confirming
-			// again runs it again.
+			// Takes the pending action of this user out of the list and runs it, so it runs once.
 			for (int i = 0; i < confirmCall.Count; i++)
 			{
 				if (confirmCall[i].Item2 == Context.User.Id)
 				{
-					await ReplyAsync(confirmCall[i].Item1.Invoke());
+					var confirm = confirmCall[i].Item1;
+					confirmCall.RemoveAt(i);
+					await ReplyAsync(confirm.Invoke());
 					return;
 				}
 			}
@@ -186,7 +187,7 @@ namespace LeagueBotDiscord
 			var user = User.FindOrCreate(Context.User);
 			if (user.team != null)
 			{
-				return ($"{user.team.Disband()}\nIf you want to create a new team do !team create");
+				return ($"{user.team.Disband()}\nIf you want to create a new team do {Config.FindString("Prefix")} team create");
 			}
 			return $"You are not member of a team do {Config.FindString("Prefix")} team create [name] | to create one";
 		}

@@ -13,11 +13,11 @@ namespace LeagueBotDiscord
 
 		public static void Log(string message)
 		{
-			// Reads the clock three times, so near a second or minute boundary the parts can come
-			// from different moments.
-			int h = DateTime.Now.Hour;
-			int m = DateTime.Now.Minute;
-			int s = DateTime.Now.Second;
+			// Reads the clock once, so all parts come from the same moment.
+			var now = DateTime.Now;
+			int h = now.Hour;
+			int m = now.Minute;
+			int s = now.Second;
 			// Zero-pads to two digits, so 9:05:03 prints as "09:05:03".
 			string hour = h < 10 ? $"0{h}" : $"{h}";
 			string minute = m < 10 ? $"0{m}" : $"{m}";
