@@ -155,7 +155,8 @@ app.Map("/gateway", async (HttpContext http) =>
 			}
 		}
 	}
-	catch (WebSocketException) { }
+	// A connection the bot dropped ends in one of several exceptions, depending on how it went.
+	catch (Exception) { }
 	// Lines typed from now on wait for the next connection to be ready.
 	if (gateway == socket && ready.Task.IsCompleted)
 		ready = new TaskCompletionSource();
@@ -194,7 +195,7 @@ _ = Task.Run(async () =>
 				["type"] = 0
 			}, "MESSAGE_CREATE");
 		}
-		catch (WebSocketException)
+		catch (Exception)
 		{
 			Console.WriteLine($"{botName} is not connected");
 		}
