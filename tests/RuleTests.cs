@@ -10,6 +10,8 @@ namespace LeagueBotDiscord.Tests
 			Assert.Equal("Miss_Fortune", Champ.champs[Champ.Find("MISS_fortune")].name);
 			Assert.Equal(-1, Champ.Find("Miss Fortune"));
 			Assert.Equal(-1, Champ.Find("Ahr"));
+			Assert.Equal("Mordekaiser", Champ.champs[Champ.Find("Mordekaiser")].name);
+			Assert.Equal("Thresh", Champ.champs[Champ.Find("Thresh")].name);
 		}
 
 		[Fact]
