@@ -65,6 +65,10 @@ namespace LeagueBotDiscord
 				// Replaces the whole cache; any user not yet saved is lost.
 				users = db.GetCollection<User>(Config.FindString("UserCol")).FindAll().ToList<User>();
 			}
+			// Each user's document holds its own copy of the team, so the members of one team, told
+			// by its owner, are given one shared Team object again.
+			foreach (var user in users.Where(user => user.team != null))
+				user.team = users.First(other => other.team != null && other.team.owner == user.team.owner).team;
 
 		}
 		private void AddToDB()

@@ -191,13 +191,14 @@ namespace LeagueBotDiscord.Tests
 		[Fact]
 		public void Persistence()
 		{
-			Say("keeper: ! team create Bears");
+			Team("keeper", "keepmate", "Bears");
 			Say("keeper: ! team comp create Dive \"all in\" Ahri Lee_Sin - Jinx Braum");
 			Assert.Equal("Saved succesfully", Say($"{BotFixture.author}: ! Admin Save"));
 			bot.StopBot();
 			bot.StartBot();
 			Assert.Equal("The name of youre team is Bears", Say("keeper: ! team info"));
 			Assert.Equal(dive, Say("keeper: ! team comp info 1"));
+			Assert.Equal("keepmate is now the new owner of the team", Say("keeper: ! team setowner @keepmate"));
 		}
 	}
 }
