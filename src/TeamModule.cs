@@ -99,6 +99,12 @@ namespace LeagueBotDiscord
 		public async Task Accept(string name)
 		{
 			var user = User.FindOrCreate(Context.User);
+			// A player is in one team at a time, as in create.
+			if (user.team != null)
+			{
+				await ReplyAsync("You are already in a team");
+				return;
+			}
 			for (int i = 0; i < user.invite.Count; i++)
 			{
 				// Names are matched case-insensitively, and the first invite that matches wins, so

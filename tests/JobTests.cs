@@ -138,6 +138,9 @@ namespace LeagueBotDiscord.Tests
 			Assert.Equal("You are now a member of herons", Say("accepter: ! team accept herons"));
 			Assert.Equal("The name of youre team is Herons", Say("accepter: ! team info"));
 			Assert.Equal(noInvite, Say("uninvited: ! team accept Herons"));
+			Say("acceptowner: ! team invite @switcher");
+			Say("switcher: ! team create Storks");
+			Assert.Equal("You are already in a team", Say("switcher: ! team accept Herons"));
 		}
 
 		[Fact]
