@@ -21,7 +21,7 @@ namespace LeagueBotDiscord
 			{
 				return Task.FromResult(PreconditionResult.FromError($"You are not member of a team do {Config.FindString("Prefix")} team create [name] to create one"));
 			}
-			else if (user.rank <= rank)
+			else if (user.rank < rank)
 			{
 				return Task.FromResult(PreconditionResult.FromError($"You are not {rank.ToString()} of this team, you need to be {rank.ToString()} of youre team to run this command"));
 			}
