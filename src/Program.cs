@@ -14,8 +14,7 @@ namespace LeagueBotDiscord
 	class Program
     {
 		private DiscordSocketClient client;
-		private static CommandService _commands;
-		public static CommandService commands { get { return _commands; } private set { _commands = value; } }
+		public static CommandService commands { get; private set; }
 		private IServiceProvider service;
 		static void Main(string[] args)
 			=> new Program().MainAsync().GetAwaiter().GetResult();
