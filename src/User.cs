@@ -63,7 +63,7 @@ namespace LeagueBotDiscord
 			using (var db = new LiteDatabase(Config.FindString("LeagueDB")))
 			{
 				// Replaces the whole cache; any user not yet saved is lost.
-				users = db.GetCollection<User>(Config.FindString("UserCol")).FindAll().ToList<User>();
+				users = db.GetCollection<User>(Config.FindString("UserCol")).FindAll().ToList();
 			}
 			// Each user's document holds its own copy of the team, so the members of one team, told
 			// by its owner, are given one shared Team object again.
@@ -78,7 +78,7 @@ namespace LeagueBotDiscord
 				db.GetCollection<User>(Config.FindString("UserCol")).Insert(this);
 			}
 		}
-		private void SaveToCol(ref ILiteCollection<User> col)
+		private void SaveToCol(ILiteCollection<User> col)
 		{
 			// Update returns false when there is no document with this id, so the user is inserted
 			// and takes the new id.
@@ -95,7 +95,7 @@ namespace LeagueBotDiscord
 				var col = db.GetCollection<User>(Config.FindString("UserCol"));
 				for (int i = 0; i < users.Count; i++)
 				{
-					users[i].SaveToCol(ref col);
+					users[i].SaveToCol(col);
 				}
 			}
 		}
