@@ -25,10 +25,10 @@ namespace LeagueBotDiscord
 		public string Disband()
 		{
 			string message = "";
-			foreach (var user in players)
+			foreach (var playerId in players)
 			{
 				// Players are taken from the in-memory users list, which is what the bot reads and saves.
-				var listuser = User.users.Find(cached => cached.id == user);
+				var listuser = User.users.Find(cached => cached.id == playerId);
 				listuser.team = null;
 				message += $"<@{listuser.userId}> ";
 			}
